@@ -1,0 +1,6 @@
+// Galralin framework stand-in.
+namespace Ixtetor.Galralin.DependencyInjection;
+
+public interface ITransientDependency
+{
+}
